@@ -1,0 +1,8 @@
+namespace DocShare.Models
+{
+    public class DocumentDescription
+    {
+        public string name { get; set; }
+        public string url { get; set; }
+    }
+}
