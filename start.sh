@@ -16,6 +16,6 @@ fastcgi-mono-server4 /applications=/:src/Command /socket=tcp:127.0.0.1:9000 &
 pids+=" $!"
 nginx -c "$PWD/nginx.conf" &
 pids+=" $!"
-trap 'kill $pids' EXIT
+trap 'kill $pids; wait' EXIT
 for i in $(seq 120); do curl -sf http://127.0.0.1:8080/Command/GetContainers >/dev/null && break; sleep 1; done
 if [ "$1" = test ]; then dotnet test tests; else echo "Serving on http://127.0.0.1:8080/"; wait; fi
