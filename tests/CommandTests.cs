@@ -55,7 +55,7 @@ public class CommandTests
         await Upload(name, "empty.txt", new byte[0]);
         var docs = await Http.GetFromJsonAsync<Doc[]>("Command/GetDocuments/" + name);
         Assert.Equal(new[] { "a.txt", "b.txt" }, docs.Select(d => d.name));
-        Assert.Equal(new byte[] { 1, 2, 3 }, await new HttpClient().GetByteArrayAsync(docs[0].url));
+        Assert.Equal(new byte[] { 1, 2, 3 }, await Http.GetByteArrayAsync(docs[0].url));
         Assert.Equal("null", await Get("Command/GetDocuments/" + NewName()));
     }
 
