@@ -30,11 +30,13 @@ namespace DocShare.Command.Controllers
                     // the uploaded file has to be read into a byte array before it can be stored
                     byte[] bytes = StreamToByteArray(uploadFile.InputStream);
                     DocumentRepository repo = new DocumentRepository();
-                    repo.StoreDocument(uploadContainer, uploadFile.FileName, bytes);
+                    if (!repo.StoreDocument(uploadContainer, uploadFile.FileName, bytes))
+                        return new HttpStatusCodeResult(500);
                 }
             }
             catch (Exception)
             {
+                return new HttpStatusCodeResult(400);
             }
 
             return View();
